@@ -19,8 +19,6 @@ using CalreLor.Services.Common.MessageProcessors.Interfaces;
 using CalreLor.Services.Common.Messages;
 using CalreLor.Services.Common.Messages.Builder;
 using CalreLor.Services.Common.Messages.Client.Base;
-using CalreLor.Services.Common.Messages.Commands;
-using CalreLor.Services.Common.Messages.Commands.Base;
 using CalreLor.Services.Common.Messages.Server;
 using CalreLor.Services.Common.Messages.Server.Base;
 using CalreLor.Libraries.Util.Enumerations;

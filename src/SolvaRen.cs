@@ -37,7 +37,6 @@ using CalreLor.Logic.Omni.Experiments.ScanPatterns;
 using CalreLor.Logic.Omni.Experiments.Scans;
 using CalreLor.Logic.Omni.Experiments.Scans.Persistence;
 using CalreLor.Logic.Omni.Experiments.Status;
-using CalreLor.Logic.Omni.Experiments.Status.HelperClasses;
 using CalreLor.Logic.Omni.Files.Interfaces;
 using CalreLor.Logic.Omni.RobotArm;
 using CalreLor.Services.CellCounter.MessageProcessors;
@@ -87,7 +86,6 @@ namespace CalreLor.SolvaRen
             _applicationSettings = CalreLor.SolvaRen.Configuration.ApplicationSettings.FromConfigurationFile();
             _webProxyFactory = new WebProxyFactory(_applicationSettings);
 
-            _logger.ChangeLevel(_applicationInformation.GetLogLevel(), isProductionMode: _hostConfig.IsProduction);
             _hostConfig = HostConfig.GetHostConfig(_logger, _applicationInformation);
 
             // Starts with the proxy current at construction. OnInternetConnectionStatus replaces

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.CellCounter.Experiment
+{
+    public class CCExperimentManager : ICCExperimentManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.CellCounter.Experiment.Cloud
+{
+    public interface ICCCloudSync
+    {
+    }
+}

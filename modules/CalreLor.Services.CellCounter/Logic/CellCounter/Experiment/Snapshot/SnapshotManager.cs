@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.CellCounter.Experiment.Snapshot
+{
+    public class SnapshotManager : ISnapshotManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.Device.ConfigurableSettings
+{
+    public class DeviceConfigurableSettingsManager : IDeviceConfigurableSettingsManager
+    {
+    }
+}

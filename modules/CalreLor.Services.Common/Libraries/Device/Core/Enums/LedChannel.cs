@@ -1,0 +1,9 @@
+namespace CalreLor.Libraries.Device.Core.Enums
+{
+    public enum LedChannel
+    {
+        Brightfield,
+        Green,
+        Red
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.Device.Manager.Metadata
+{
+    public class DeviceMetadataManager : IDeviceMetadataManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.Device.Reactive
+{
+    public class ReactiveDevice : IReactiveDevice
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.Device.Wrapper
+{
+    public interface IDeviceWrapper
+    {
+    }
+}

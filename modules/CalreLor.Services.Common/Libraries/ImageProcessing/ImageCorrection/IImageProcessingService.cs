@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.ImageProcessing.ImageCorrection
+{
+    public interface IImageProcessingService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.ImageProcessing.ImageCorrection
+{
+    public class ImageProcessingService : IImageProcessingService
+    {
+    }
+}

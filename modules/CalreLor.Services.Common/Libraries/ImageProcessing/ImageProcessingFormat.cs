@@ -1,0 +1,7 @@
+namespace CalreLor.Libraries.ImageProcessing
+{
+    public enum ImageProcessingFormat
+    {
+        Jpeg
+    }
+}

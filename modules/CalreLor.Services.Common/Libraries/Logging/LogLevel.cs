@@ -1,0 +1,12 @@
+namespace CalreLor.Libraries.Logging
+{
+    public enum LogLevel
+    {
+        Trace,
+        Debug,
+        Info,
+        Warn,
+        Error,
+        Fatal
+    }
+}

@@ -1,0 +1,9 @@
+namespace CalreLor.Libraries.NetworkAnalytics.DataTypes
+{
+    public enum InternetConnectionStatus
+    {
+        NotInitialized,
+        Online,
+        Offline
+    }
+}

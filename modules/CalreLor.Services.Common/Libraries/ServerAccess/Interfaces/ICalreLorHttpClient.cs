@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.ServerAccess.Interfaces
+{
+    public interface ICalreLorHttpClient
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace CalreLor.Libraries.Util.Configuration
+{
+    public interface IHostConfig
+    {
+        bool IsProduction { get; }
+    }
+}

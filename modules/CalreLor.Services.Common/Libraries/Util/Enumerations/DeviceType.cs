@@ -1,0 +1,9 @@
+namespace CalreLor.Libraries.Util.Enumerations
+{
+    public enum DeviceType
+    {
+        Lux,
+        CellCounter,
+        Omni
+    }
+}

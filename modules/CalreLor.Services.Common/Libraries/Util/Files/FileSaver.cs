@@ -1,0 +1,6 @@
+namespace CalreLor.Libraries.Util.Files
+{
+    public class FileSaver : IFileSaver
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using CalreLor.Services.Common.Managers.Interfaces;
+
+namespace CalreLor.Services.Common.Managers
+{
+    public class CameraSleepManager : ICameraSleepManager
+    {
+    }
+}

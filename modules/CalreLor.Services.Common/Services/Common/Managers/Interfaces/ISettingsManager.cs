@@ -1,0 +1,6 @@
+namespace CalreLor.Services.Common.Managers.Interfaces
+{
+    public interface ISettingsManager
+    {
+    }
+}

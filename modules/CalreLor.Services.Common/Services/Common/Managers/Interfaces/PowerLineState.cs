@@ -1,0 +1,8 @@
+namespace CalreLor.Services.Common.Managers.Interfaces
+{
+    public enum PowerLineState
+    {
+        Online,
+        Offline
+    }
+}

@@ -1,0 +1,8 @@
+using CalreLor.Libraries.Device.ConfigurableSettings;
+
+namespace CalreLor.Logic.Lux.Device
+{
+    public class DeviceSettings : IDeviceSettings
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Lux.Experiments.Interfaces
+{
+    public interface ILuxExperimentManager
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using CalreLor.Logic.Lux.Files.Interfaces;
+
+namespace CalreLor.Logic.Lux.Files
+{
+    public class DeviceStatePersistencyManager : IDeviceStatePersistencyManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Lux.Files.Interfaces
+{
+    public interface IDeviceStatePersistencyManager
+    {
+    }
+}

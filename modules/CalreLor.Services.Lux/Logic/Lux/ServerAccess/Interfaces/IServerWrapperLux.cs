@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Lux.ServerAccess.Interfaces
+{
+    public interface IServerWrapperLux
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Calibration
+{
+    public interface IOmniCalibrationManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Calibration.Persistence
+{
+    public class OmniCalibrationPersistenceManager : IOmniCalibrationPersistenceManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Cloud
+{
+    public interface IOmniCloudApi
+    {
+    }
+}

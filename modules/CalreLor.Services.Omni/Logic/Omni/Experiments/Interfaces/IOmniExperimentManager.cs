@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Experiments.Interfaces
+{
+    public interface IOmniExperimentManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Experiments.ScanPatterns
+{
+    public class PatternManager : IPatternManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Experiments.Scans.Persistence
+{
+    public interface IOmniExperimentStatePeristencyManager
+    {
+    }
+}

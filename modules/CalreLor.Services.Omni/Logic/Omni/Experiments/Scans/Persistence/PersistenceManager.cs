@@ -1,0 +1,8 @@
+using CalreLor.Logic.Omni.Files.Interfaces;
+
+namespace CalreLor.Logic.Omni.Experiments.Scans.Persistence
+{
+    public class PersistenceManager : IPersistenceManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Experiments.Status
+{
+    public class ScanStatusManager : IScanStatusManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.Files.Interfaces
+{
+    public interface IPersistenceManager
+    {
+    }
+}

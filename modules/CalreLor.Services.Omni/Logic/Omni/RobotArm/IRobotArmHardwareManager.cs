@@ -1,0 +1,6 @@
+namespace CalreLor.Logic.Omni.RobotArm
+{
+    public interface IRobotArmHardwareManager
+    {
+    }
+}
