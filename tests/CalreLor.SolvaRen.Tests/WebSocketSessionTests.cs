@@ -15,6 +15,7 @@ namespace CalreLor.SolvaRen.Tests
         private readonly MessageSerializer _serializer = new MessageSerializer(new CalreLorModuleService());
         private readonly BlockingCollection<string> _sent = new BlockingCollection<string>();
 
+        // The started service answers the session's messages; the test only talks to the session.
         public WebSocketSessionTests(ServiceFixture service)
         {
         }
