@@ -188,14 +188,16 @@ namespace CalreLor.SolvaRen
 
             var webSocket = webSocketContext.WebSocket;
 
+            // A WebSocket takes one send at a time, so each send starts when the one before it ends.
+            var sending = Task.CompletedTask;
             using var webSocketSession = new WebSocketSession(_messageSerializer, text =>
             {
-                webSocket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(text)), WebSocketMessageType.Text,
-                    true, CancellationToken.None);
+                sending = sending.ContinueWith(_ => webSocket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(text)), WebSocketMessageType.Text,
+                    true, CancellationToken.None)).Unwrap();
             }, bin =>
             {
-                webSocket.SendAsync(new ArraySegment<byte>(bin.ToArray()), WebSocketMessageType.Binary,
-                    true, CancellationToken.None);
+                sending = sending.ContinueWith(_ => webSocket.SendAsync(new ArraySegment<byte>(bin.ToArray()), WebSocketMessageType.Binary,
+                    true, CancellationToken.None)).Unwrap();
             });
 
             _logger.Info($"Accepted WebSocket connection. Session ID: {webSocketSession.SessionId}");
@@ -212,7 +214,7 @@ namespace CalreLor.SolvaRen
 
                     if (fullMessage.Count <= WebSocketMaxMessageLength)
                     {
-                        fullMessage.AddRange(rcvBuffer);
+                        fullMessage.AddRange(rcvBuffer.Take(receiveResult.Count));
                     }
 
                     if (receiveResult.EndOfMessage)
@@ -291,6 +293,8 @@ namespace CalreLor.SolvaRen
             {
                 _logger.Info("Unable to provide last live image");
             }
+
+            response.Close();
         }
 
         private Task ProcessLiveStreamRequest(HttpListenerContext context)
@@ -349,13 +353,13 @@ namespace CalreLor.SolvaRen
         {
             var response = context.Response;
             var serialNumber = context.Request.QueryString.Get("serialNumber");
-            var timestamp = int.Parse(context.Request.QueryString.Get("timestamp"));
+            var isQueryValid = int.TryParse(context.Request.QueryString.Get("timestamp"), out var timestamp);
             var channel = context.Request.QueryString.Get("channel");
-            var ledChannel = (LedChannel)Enum.Parse(typeof(LedChannel), channel, ignoreCase: true);
+            isQueryValid &= Enum.TryParse(channel, ignoreCase: true, out LedChannel ledChannel);
 
             var processor = _messageProcessingService.GetDeviceProcessor(serialNumber) as ICellCounterMessageProcessor;
 
-            if (processor == null)
+            if (processor == null || !isQueryValid)
             {
                 response.WithStatusError();
 
@@ -416,6 +420,8 @@ namespace CalreLor.SolvaRen
             {
                 _logger.Info("Unable to provide snapshot image");
             }
+
+            response.Close();
         }
 
         protected virtual void Dispose(bool disposing)

@@ -46,8 +46,8 @@ namespace CalreLor.SolvaRen.Implementations
             {
                 if (disposing)
                 {
-                    _powerLineStateSubject.Dispose();
                     _powerLineStateSubscription.Dispose();
+                    _powerLineStateSubject.Dispose();
                 }
 
                 _isDisposed = true;

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -28,6 +29,13 @@ namespace CalreLor.SolvaRen.Tests
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { image[0], image[1] });
 
             Assert.Equal(HttpStatusCode.BadRequest, _service.Get("lastlive?serialNumber=XX-0000").StatusCode);
+        }
+
+        [Fact]
+        public void LastLiveClosesTheConnectionAfterTheImage()
+        {
+            var answer = _service.GetUntilClosed("lastlive?serialNumber=LX-0001");
+            Assert.Equal(new byte[] { 0xFF, 0xD9 }, answer.Skip(answer.Length - 2));
         }
 
         [Fact]

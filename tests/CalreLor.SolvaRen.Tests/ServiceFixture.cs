@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
 using CalreLor.Libraries.Util;
 using Xunit;
 
@@ -38,6 +41,23 @@ namespace CalreLor.SolvaRen.Tests
         }
 
         public HttpResponseMessage Get(string pathAndQuery) => Send(HttpMethod.Get, pathAndQuery);
+
+        /// <summary>
+        /// Reads the whole answer to a GET until the server closes the connection, as its
+        /// "Connection: close" header says it will; an IOException if it stays open for 5 s.
+        /// </summary>
+        public byte[] GetUntilClosed(string pathAndQuery)
+        {
+            using var client = new TcpClient("127.0.0.1", Port);
+            var stream = client.GetStream();
+            stream.ReadTimeout = 5000;
+            var request = Encoding.ASCII.GetBytes($"GET /solvaren/{pathAndQuery} HTTP/1.1\r\nHost: 127.0.0.1\r\n\r\n");
+            stream.Write(request, 0, request.Length);
+
+            using var answer = new MemoryStream();
+            stream.CopyTo(answer);
+            return answer.ToArray();
+        }
 
         public void Dispose()
         {

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using Xunit;
@@ -24,6 +25,13 @@ namespace CalreLor.SolvaRen.Tests
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { image[0], image[1] });
             Assert.Equal(image, Snapshot("CC-0001", "timestamp=7&channel=GREEN").Content.ReadAsByteArrayAsync().Result);
             Assert.NotEqual(image, Snapshot("CC-0001", "timestamp=7&channel=red").Content.ReadAsByteArrayAsync().Result);
+        }
+
+        [Fact]
+        public void ClosesTheConnectionAfterTheImage()
+        {
+            var answer = _service.GetUntilClosed("cc/snapshot?serialNumber=CC-0001&timestamp=8&channel=red");
+            Assert.Equal(new byte[] { 0xFF, 0xD9 }, answer.Skip(answer.Length - 2));
         }
 
         [Fact]
