@@ -43,7 +43,7 @@ namespace CalreLor.SolvaRen
         // All following endpoints are HTTP endpoints.
         private const string EndpointLiveStream = EndpointBase + "/live";
         private const string EndpointLastLive = EndpointBase + "/lastlive";
-        private const string EndporintCCSnapshot = EndpointBase + "/cc/snapshot";
+        private const string EndpointCCSnapshot = EndpointBase + "/cc/snapshot";
         private const string EndpointOmniAgenda = EndpointBase + "/omni/agenda";
         private const ushort PreferredPort = 3333;
 
@@ -146,7 +146,7 @@ namespace CalreLor.SolvaRen
 
                                 continue;
                             }
-                            if (string.Compare(context.Request.Url.LocalPath, EndporintCCSnapshot, StringComparison.InvariantCultureIgnoreCase) == 0)
+                            if (string.Compare(context.Request.Url.LocalPath, EndpointCCSnapshot, StringComparison.InvariantCultureIgnoreCase) == 0)
                             {
                                 Task.Run(() => ProcessSnapshotRequest(context));
 
