@@ -7,8 +7,8 @@ namespace CalreLor.SolvaRen.Implementations
     /// <inheritdoc cref="ICalreLorModuleService"/>
     public class CalreLorModuleService : ICalreLorModuleService
     {
-        /// <inheritdoc cref="ICalreLorModuleService.GetModuleAssembies"/>
-        public IEnumerable<Assembly> GetModuleAssembies()
+        /// <inheritdoc cref="ICalreLorModuleService.GetModuleAssemblies"/>
+        public IEnumerable<Assembly> GetModuleAssemblies()
         {
             // Loads by simple name, so each assembly must be resolvable from the probing path. A
             // missing one throws here and no list is returned.

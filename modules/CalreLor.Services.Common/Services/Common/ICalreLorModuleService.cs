@@ -8,6 +8,6 @@ namespace CalreLor.Services.Common
     /// </summary>
     public interface ICalreLorModuleService
     {
-        IEnumerable<Assembly> GetModuleAssembies();
+        IEnumerable<Assembly> GetModuleAssemblies();
     }
 }

@@ -19,7 +19,7 @@ namespace CalreLor.Services.Common.Messages
                 throw new ArgumentNullException(nameof(moduleService));
             }
 
-            _clientMessageTypes = moduleService.GetModuleAssembies()
+            _clientMessageTypes = moduleService.GetModuleAssemblies()
                 .SelectMany(assembly => assembly.GetTypes())
                 .Where(type => type.IsSubclassOf(typeof(ClientMessage)) && !type.IsAbstract)
                 .ToDictionary(type => type.Name);
