@@ -20,13 +20,13 @@ namespace CalreLor.SolvaRen.Implementations
             // Replaces the placeholder Online with the real state, so a subscriber who joins
             // before the first tick (3 seconds in) gets the actual value.
             _powerLineStateSubject.OnNext(GetCurrentPowerLineState());
-            _powerLineStateSubscription = Observable.Interval(ChargerConnectedPollInterval).Select(_ => GetCurrentPowerLineState()).Subscribe(isPowerConnected =>
+            _powerLineStateSubscription = Observable.Interval(ChargerConnectedPollInterval).Select(_ => GetCurrentPowerLineState()).Subscribe(powerLineState =>
             {
                 // The timer fires every 3 seconds whether or not anything changed, so only a
                 // different state is pushed to subscribers.
-                if (_powerLineStateSubject.Value != isPowerConnected)
+                if (_powerLineStateSubject.Value != powerLineState)
                 {
-                    _powerLineStateSubject.OnNext(isPowerConnected);
+                    _powerLineStateSubject.OnNext(powerLineState);
                 }
             });
         }
