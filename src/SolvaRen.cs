@@ -170,7 +170,7 @@ namespace CalreLor.SolvaRen
                 if (disposing)
                 {
                     ((IDisposable)_logger).Dispose();
-                    ((IDisposable)_messageProcessingService)?.Dispose();
+                    _messageProcessingService?.Dispose();
                     _httpServer?.Dispose();
                     _serviceProvider?.Dispose();
                     ((IDisposable)_internetConnectionStatusProvider).Dispose();
